@@ -284,7 +284,7 @@ namespace PrineVan
 
 		protected void Indexer_DirectoryProcessed (Object sender , DirectoryProcessedEventArgs e)
 		{
-			string sFile = e.File;
+			string sFile = e.File.ToString();
 			string sDirectory = e.Directory;
 			
 			try 
