@@ -488,8 +488,7 @@ namespace PrineVan
 		}
 
 		/// <summary>
-		/// Looks a store up by the given name and serial as they are, without lowercasing, and a
-		/// store created here has no device_id attribute.
+		/// Looks a store up by the given name and serial as they are, without lowercasing.
 		/// </summary>
 		public void OpenDataStore(iCatDataStore objDS)
 		{
@@ -505,6 +504,7 @@ namespace PrineVan
 					XmlElement xmlNewDataStore = m_xmlDOM.CreateElement("DataStore");
 					xmlNewDataStore.SetAttribute("volume_name", objDS.Name);
 					xmlNewDataStore.SetAttribute("volume_serialnumber", objDS.SerialNumber);
+					xmlNewDataStore.SetAttribute("device_id", objDS.DeviceID);
 					m_xmlDataStore = m_xmlDOM.DocumentElement.AppendChild(xmlNewDataStore);
 				}
 
@@ -560,8 +560,6 @@ namespace PrineVan
 						{
 							string sVolumeName	= xmlNode.Attributes["volume_name"].Value;
 							string sSerialNumber= xmlNode.Attributes["volume_serialnumber"].Value;
-							// A store created by OpenDataStore(iCatDataStore) has no device_id,
-							// and reading it here throws.
 							string sDeviceId	= xmlNode.Attributes["device_id"].Value;
            
 							iCatDataStore objDataStore = new iCatDataStore(sVolumeName, sSerialNumber, sDeviceId);
@@ -871,11 +869,10 @@ namespace PrineVan
 			{
 				strReturn = sValue.Replace("&quot;", "\"");
 				strReturn = strReturn.Replace("&apos;", "'");
-				// "&amp;" is decoded after quot and apos but before gt and lt, so "&amp;gt;" comes
-				// back as ">", not "&gt;".
-				strReturn = strReturn.Replace("&amp;", "&");
 				strReturn = strReturn.Replace("&gt;", ">");
 				strReturn = strReturn.Replace("&lt;", "<");
+				// "&amp;" is decoded last, so "&amp;gt;" comes back as "&gt;", not ">".
+				strReturn = strReturn.Replace("&amp;", "&");
 
 				return strReturn;
 			}

@@ -255,7 +255,7 @@ namespace PrineVan
 
 
 		/// <summary>
-		/// m_providerName is not reset here, so it keeps its value from an earlier Path.
+		/// Resets every member, so nothing is kept from an earlier Path.
 		/// </summary>
 		private void ClearMembers()
 		{
@@ -268,6 +268,7 @@ namespace PrineVan
 			m_driveVolumeSerialNumber = null;
 			m_error = null;
 			m_path = null;
+			m_providerName = null;
 		}
 	}
 }

@@ -406,8 +406,7 @@ namespace PrineVan
                     foreach (string sDir in m_colExcludedDirectories)
                     {
                         // Exclusion is a case-insensitive substring test on the full path, so
-                        // "temp" also excludes "C:\Attempts". An empty exclusion string excludes
-                        // every subfolder.
+                        // "temp" also excludes "C:\Attempts".
                         if (objSubDir.FullName.ToLower().IndexOf(sDir.ToLower()) >= 0)
                         {
                             bExclude = true;
@@ -797,7 +796,11 @@ namespace PrineVan
         {
             try
             {
-                m_colExcludedDirectories.Add(Directory);
+                // A folder this machine does not have comes as "", which would match every path.
+                if (Directory != "")
+                {
+                    m_colExcludedDirectories.Add(Directory);
+                }
             }
             catch (Exception ex)
             {

@@ -423,11 +423,11 @@ namespace PrineVan
 					m_indexer.AddExcludedDirectory ("Firefox\\Profile");
 					m_indexer.AddExcludedDirectory (Environment.GetFolderPath (Environment.SpecialFolder.InternetCache));
 				}
-				if (m_chkExSys.Checked) 
+				if (m_chkExSys.Checked && Environment.GetFolderPath (Environment.SpecialFolder.System) != "") 
 				{
 					m_indexer.AddExcludedDirectory (Environment.GetFolderPath (Environment.SpecialFolder.System));
 					int iPos = Environment.GetFolderPath (Environment.SpecialFolder.System).ToString().IndexOf ("\\",4);
-					m_indexer.AddExcludedDirectory (Environment.GetFolderPath (Environment.SpecialFolder.System).ToString().Substring(1,iPos));
+					m_indexer.AddExcludedDirectory (Environment.GetFolderPath (Environment.SpecialFolder.System).ToString().Substring(0,iPos));
 				}
 				if (m_chkExApp.Checked)
 				{
@@ -998,7 +998,6 @@ namespace PrineVan
 						string wrkDownloadURL = wrkVersionXML.DocumentElement.GetAttribute ("download_url");
 						XmlCDataSection wrkDescription = (XmlCDataSection) wrkVersionXML.DocumentElement.FirstChild;
 						string wrkUpdateDescription = wrkDescription.Value;
-						wrkUpdateDescription = wrkUpdateDescription + "CRLF" + wrkUpdateDescription;
 						wrkUpdateDescription = wrkUpdateDescription.Replace ("CRLF",Environment.NewLine);
 						m_dateVersionCheck = DateTime.Now.ToString("d");
 						//Test to see if it is the same
