@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PrineVan.Tests
+{
+	/// <summary>
+	/// The program keeps its files in its own folder (Application.StartupPath) and reads some by
+	/// bare name from the working folder: one folder when it is started as the README says. Under
+	/// dotnet test the start folder is the test host's, so the tests work from there, with the
+	/// report stylesheets beside it, and remove what they put there when they end.
+	/// </summary>
+	public class ProgramFolder : IDisposable
+	{
+		private static readonly string[] DataFiles = {"iCatalog.xml", "iCatalogLog.xml", "iCatalogSettings.xml", "report_temp.xml"};
+		private readonly string m_testFolder = Environment.CurrentDirectory;
+		private readonly List<string> m_copied = new List<string>();
+
+		public ProgramFolder()
+		{
+			foreach (string xsl in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.xsl"))
+			{
+				m_copied.Add(Path.Combine(Application.StartupPath, Path.GetFileName(xsl)));
+				File.Copy(xsl, m_copied.Last(), true);
+			}
+			Environment.CurrentDirectory = Application.StartupPath;
+		}
+
+		public static void ClearData()
+		{
+			foreach (string file in DataFiles)
+				File.Delete(Path.Combine(Application.StartupPath, file));
+		}
+
+		public void Dispose()
+		{
+			Environment.CurrentDirectory = m_testFolder;
+			m_copied.ForEach(File.Delete);
+			ClearData();
+		}
+	}
+
+	[CollectionDefinition("Program")]
+	public class ProgramCollection : ICollectionFixture<ProgramFolder>
+	{
+	}
+
+	/// <summary>
+	/// The program's main window, started as iCatalog.Main starts it, and driven through its own
+	/// handlers. A modal box or dialog would wait for a user: the session closes it (a dialog so
+	/// closed answers Cancel) and keeps its text in Boxes.
+	/// </summary>
+	public sealed class Session : IDisposable
+	{
+		private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+		public readonly List<string> Boxes = new List<string>();
+		public readonly iCatalog Form;
+		public readonly iCatUserInterface UI;
+		private readonly Timer m_watch = new Timer();
+
+		public Session(bool FreshData = true)
+		{
+			if (FreshData)
+				ProgramFolder.ClearData();
+			m_watch.Interval = 100;
+			m_watch.Tick += CloseModal;
+			m_watch.Start();
+			Form = new iCatalog();
+			Form.Show();
+			UI = Get<iCatUserInterface>("iCatUI");
+		}
+
+		public T Get<T>(string Field)
+		{
+			return (T) typeof(iCatalog).GetField(Field, Private).GetValue(Form);
+		}
+
+		public void Click(string Handler, EventArgs Args = null)
+		{
+			typeof(iCatalog).GetMethod(Handler, Private).Invoke(Form, new object[] {null, Args ?? EventArgs.Empty});
+		}
+
+		/// <summary>Catalogs a folder as a user does: types it in, then presses Start Catalog.</summary>
+		public void Catalog(string Folder)
+		{
+			Get<TextBox>("txtSelectedDirectory").Text = Folder;
+			Click("btnStartCatalog_Click");
+		}
+
+		public static T[] Open<T>() where T : System.Windows.Forms.Form
+		{
+			return Application.OpenForms.OfType<T>().ToArray();
+		}
+
+		private void CloseModal(object sender, EventArgs e)
+		{
+			foreach (System.Windows.Forms.Form modal in Open<System.Windows.Forms.Form>().Where(f => f.Modal))
+			{
+				FieldInfo text = modal.GetType().GetField("msgbox_text", Private);
+				Boxes.Add(text != null ? (string) text.GetValue(modal) : modal.Text);
+				modal.Close();
+			}
+		}
+
+		public void Dispose()
+		{
+			foreach (System.Windows.Forms.Form other in Open<System.Windows.Forms.Form>().Where(f => f != Form))
+				other.Dispose();
+			Form.Dispose();
+			m_watch.Dispose();
+		}
+
+		/// <summary>A new folder holding the given files; each file's content is its own name.</summary>
+		public static string Folder(params string[] Files)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "icat" + Guid.NewGuid().ToString("N").Substring(0, 12));
+			foreach (string file in Files)
+			{
+				string path = Path.Combine(folder, file);
+				Directory.CreateDirectory(Path.GetDirectoryName(path));
+				File.WriteAllText(path, Path.GetFileName(file));
+			}
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		/// <summary>The catalog file as the program saved it.</summary>
+		public static XmlDocument SavedCatalog()
+		{
+			XmlDocument catalog = new XmlDocument();
+			catalog.Load(Path.Combine(Application.StartupPath, "iCatalog.xml"));
+			return catalog;
+		}
+
+		public static string[] Names(XmlNode Node, string XPath)
+		{
+			return Node.SelectNodes(XPath).Cast<XmlNode>().Select(n => n.Attributes["name"].Value).OrderBy(n => n).ToArray();
+		}
+	}
+}
