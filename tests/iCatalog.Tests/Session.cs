@@ -117,10 +117,19 @@ namespace PrineVan.Tests
 			m_watch.Dispose();
 		}
 
+		/// <summary>The test run's folders, under one folder that each run starts anew.</summary>
+		private static readonly string Folders = Path.Combine(Path.GetTempPath(), "iCatalog.Tests");
+
+		static Session()
+		{
+			if (Directory.Exists(Folders))
+				Directory.Delete(Folders, true);
+		}
+
 		/// <summary>A new folder holding the given files; each file's content is its own name.</summary>
 		public static string Folder(params string[] Files)
 		{
-			string folder = Path.Combine(Path.GetTempPath(), "icat" + Guid.NewGuid().ToString("N").Substring(0, 12));
+			string folder = Path.Combine(Folders, "icat" + Guid.NewGuid().ToString("N").Substring(0, 12));
 			foreach (string file in Files)
 			{
 				string path = Path.Combine(folder, file);
