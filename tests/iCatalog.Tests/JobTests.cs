@@ -170,6 +170,7 @@ namespace PrineVan.Tests
 		{
 			string[] checks = {"chkDigitalImages", "chkRawImages", "chkWebImages", "chkMP3", "chkiTunes", "chkWMA", "chkDigitalAudio", "chkSubDirs", "chkTempInternet", "chkExcludeSystem", "chkExcludeApplication"};
 			bool[] set;
+			System.Reflection.FieldInfo checkDate = typeof(iCatUserInterface).GetField("m_dateVersionCheck", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			using (Session s = new Session())
 			{
 				foreach (string check in checks)
@@ -177,7 +178,7 @@ namespace PrineVan.Tests
 				set = checks.Select(c => s.Get<CheckBox>(c).Checked).ToArray();
 				s.UI.IndexPath = "/photos/2004";
 				s.Get<MenuItem>("menuUpdates").Checked = false;
-				typeof(iCatUserInterface).GetField("m_dateVersionCheck", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(s.UI, "1/2/2004");
+				checkDate.SetValue(s.UI, "1/2/2004");
 			}
 			Assert.True(File.Exists(Path.Combine(Application.StartupPath, "iCatalogSettings.xml")));
 			using (Session s = new Session(false))
@@ -185,7 +186,7 @@ namespace PrineVan.Tests
 				Assert.Equal(set, checks.Select(c => s.Get<CheckBox>(c).Checked));
 				Assert.Equal("/photos/2004", s.UI.IndexPath);
 				Assert.False(s.Get<MenuItem>("menuUpdates").Checked);
-				Assert.Equal("1/2/2004", typeof(iCatUserInterface).GetField("m_dateVersionCheck", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(s.UI));
+				Assert.Equal("1/2/2004", checkDate.GetValue(s.UI));
 				Assert.Empty(s.Boxes);
 			}
 		}
