@@ -20,12 +20,20 @@ namespace PrineVan
 		{
 			try
 			{
-				return String.Compare(((ListViewItem) x).SubItems[m_column].Text, ((ListViewItem) y).SubItems[m_column].Text);
+				return String.Compare(ColumnText((ListViewItem) x), ColumnText((ListViewItem) y));
 			}
 			catch(Exception e)
 			{
 				throw new Exception("Unhandled Exception in ListViewItemComparer/Compare", e);
 			}
+		}
+
+		/// <summary>
+		/// The column's text; a row that is sorted while it is being added has no such column yet, and compares as empty text.
+		/// </summary>
+		private string ColumnText(ListViewItem Item)
+		{
+			return m_column < Item.SubItems.Count ? Item.SubItems[m_column].Text : "";
 		}
 	}
 }

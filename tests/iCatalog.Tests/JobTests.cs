@@ -86,6 +86,11 @@ namespace PrineVan.Tests
 				}
 				// By path the file in the folder itself comes before the one in its subfolder.
 				Assert.Equal(new[] {"b" + term + ".jpg", "a" + term + ".jpg"}, results.Items.Cast<ListViewItem>().Select(i => i.Text).Where(t => t != ""));
+				// Once sorted, the list sorts each new row as it is added, before its other columns are there.
+				s.Click("lsvSearchResults_ColumnClick", new ColumnClickEventArgs(2));
+				s.Get<TextBox>("txtSearch").Text = ".jpg";
+				s.Click("btnSearch_Click");
+				Assert.Equal(new[] {"a" + term + ".jpg", "b" + term + ".jpg"}, results.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
 				Assert.Empty(s.Boxes);
 			}
 		}
@@ -109,6 +114,29 @@ namespace PrineVan.Tests
 			string html = File.ReadAllText(report);
 			foreach (string name in new[] {"a.jpg", "b.jpg"})
 				Assert.Contains("<td>" + name + "</td><td>" + folder.ToLower() + "</td><td>Image</td><td>Indexed</td>", html);
+		}
+
+		[Fact]
+		public void CompareReportListsTheSourceFilesWhoseContentTheCompareStoreLacks()
+		{
+			string source = Session.Folder("shared.jpg", "a.jpg"), compare = Session.Folder("shared.jpg", "b.jpg");
+			string report = Path.Combine(source, "report.xml");
+			using (Session s = new Session())
+			{
+				s.Catalog(source);
+				// Written with backslashes the path is taken as a UNC path, and so as a store of its own.
+				s.Catalog(compare.Replace('/', '\\'));
+				s.Get<TabControl>("iCatTabs").SelectedIndex = 1;
+				ComboBox reports = s.Get<ComboBox>("cmbReportList");
+				reports.SelectedIndex = reports.Items.IndexOf("Files Missing from Another Datastore");
+				s.Get<ListBox>("lstSource").SetSelected(0, true);
+				s.Get<ListBox>("lstDestination").SetSelected(1, true);
+				s.Get<SaveFileDialog>("iCatFileDialog").FileName = report;
+				s.Click("btnRunReport_Click");
+			}
+			XmlDocument missing = new XmlDocument();
+			missing.Load(report);
+			Assert.Equal(new[] {"a.jpg"}, Session.Names(missing, "/missing_files/file/file_info"));
 		}
 
 		[Fact]
