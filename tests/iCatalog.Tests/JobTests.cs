@@ -103,13 +103,7 @@ namespace PrineVan.Tests
 			using (Session s = new Session())
 			{
 				s.Catalog(folder);
-				s.Get<TabControl>("iCatTabs").SelectedIndex = 1;
-				ComboBox reports = s.Get<ComboBox>("cmbReportList");
-				reports.SelectedIndex = reports.Items.IndexOf("File List");
-				s.Get<ListBox>("lstSource").SetSelected(0, true);
-				// The save dialog keeps the name given before it is closed.
-				s.Get<SaveFileDialog>("iCatFileDialog").FileName = report;
-				s.Click("btnRunReport_Click");
+				s.RunReport("File List", report, 0);
 			}
 			string html = File.ReadAllText(report);
 			foreach (string name in new[] {"a.jpg", "b.jpg"})
@@ -126,13 +120,7 @@ namespace PrineVan.Tests
 				s.Catalog(source);
 				// Written with backslashes the path is taken as a UNC path, and so as a store of its own.
 				s.Catalog(compare.Replace('/', '\\'));
-				s.Get<TabControl>("iCatTabs").SelectedIndex = 1;
-				ComboBox reports = s.Get<ComboBox>("cmbReportList");
-				reports.SelectedIndex = reports.Items.IndexOf("Files Missing from Another Datastore");
-				s.Get<ListBox>("lstSource").SetSelected(0, true);
-				s.Get<ListBox>("lstDestination").SetSelected(1, true);
-				s.Get<SaveFileDialog>("iCatFileDialog").FileName = report;
-				s.Click("btnRunReport_Click");
+				s.RunReport("Files Missing from Another Datastore", report, 0, 1);
 			}
 			XmlDocument missing = new XmlDocument();
 			missing.Load(report);

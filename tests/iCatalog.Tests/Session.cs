@@ -94,6 +94,20 @@ namespace PrineVan.Tests
 			Click("btnStartCatalog_Click");
 		}
 
+		/// <summary>Runs a report as a user does: picks it and its stores, names the file, then presses Run Report.</summary>
+		public void RunReport(string Report, string File, int Source, int Compare = -1)
+		{
+			Get<TabControl>("iCatTabs").SelectedIndex = 1;
+			ComboBox reports = Get<ComboBox>("cmbReportList");
+			reports.SelectedIndex = reports.Items.IndexOf(Report);
+			Get<ListBox>("lstSource").SetSelected(Source, true);
+			if (Compare >= 0)
+				Get<ListBox>("lstDestination").SetSelected(Compare, true);
+			// The save dialog keeps the name given before it is closed.
+			Get<SaveFileDialog>("iCatFileDialog").FileName = File;
+			Click("btnRunReport_Click");
+		}
+
 		public static T[] Open<T>() where T : System.Windows.Forms.Form
 		{
 			return Application.OpenForms.OfType<T>().ToArray();
