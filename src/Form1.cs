@@ -283,6 +283,12 @@ namespace PrineVan
 
       private void btnSelectDirectory_Click(object sender, System.EventArgs e)
       {
+         // A click let through by DoEvents while Index runs is ignored, so the run keeps its path
+         // and its active flag.
+         if (objIndexer.Active)
+         {
+            return;
+         }
          DialogResult result = folderBrowserDialog1.ShowDialog();
          if (result == DialogResult.OK)
          {
@@ -328,6 +334,10 @@ namespace PrineVan
 
       private void btnCatalogFiles_Click(object sender, System.EventArgs e)
       {
+         if (objIndexer.Active)
+         {
+            return;
+         }
          try
          {
             // Repeats the cache exclusion for the case where the box was checked only after the
@@ -344,10 +354,16 @@ namespace PrineVan
             // first event.
             CancelProcessing = false;
             // The data store is opened for the indexer's current Path before Index raises
-            // FileIndexed, which writes through UpdateCatalog.
+            // FileIndexed, which writes through UpdateCatalog, and closed even when Index fails.
             objCatalog.OpenDataStore(objIndexer.Path);
-            objIndexer.Index();
-            objCatalog.CloseDataStore();
+            try
+            {
+               objIndexer.Index();
+            }
+            finally
+            {
+               objCatalog.CloseDataStore();
+            }
          }
          catch( Exception x)
          {

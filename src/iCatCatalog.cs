@@ -155,9 +155,11 @@ namespace PrineVan
 			try
 			{
 				// Removes the version attribute as well as every DataStore, and writes the empty
-				// root to disk straight away.
+				// root to disk straight away. A store that is open is opened again, empty, in it.
 				m_xmlDOM.DocumentElement.RemoveAll();
 				m_xmlDOM.Save(m_filename);
+				if(m_xmlDataStore != null)
+					OpenDataStore(new iCatDataStore(m_xmlDataStore.Attributes["volume_name"].Value, m_xmlDataStore.Attributes["volume_serialnumber"].Value, m_xmlDataStore.Attributes["device_id"].Value));
 			}
 			catch(Exception e)
 			{
@@ -732,9 +734,9 @@ namespace PrineVan
 					// Images
 					if(SearchImages)
 					{
-						// contains() is case sensitive and stored names are lowercase, so a search
-						// term with capitals does not match.
-						xnl = m_xmlDOM.SelectNodes("//file_info[contains(@name," + XPathLiteral(SearchTerm) + ") and @category='Image']");
+						// contains() is case sensitive and stored names are lowercase, so the term
+						// is lowercased too.
+						xnl = m_xmlDOM.SelectNodes("//file_info[contains(@name," + XPathLiteral(SearchTerm.ToLower()) + ") and @category='Image']");
 						foreach(XmlNode xn in xnl)
 						{
 							// A shallow import copies the attributes but not the children, so a
@@ -752,7 +754,7 @@ namespace PrineVan
 					// Music
 					if(SearchMusic)
 					{
-						xnl = m_xmlDOM.SelectNodes("//file_info[contains(@name," + XPathLiteral(SearchTerm) + ") and @category='Music']");
+						xnl = m_xmlDOM.SelectNodes("//file_info[contains(@name," + XPathLiteral(SearchTerm.ToLower()) + ") and @category='Music']");
 						foreach(XmlNode xn in xnl)
 						{
 							XmlNode xmlNewNode = objSearchDOM.ImportNode(xn, false);
@@ -764,7 +766,7 @@ namespace PrineVan
 					}
 
 					// Directories
-					xnl = m_xmlDOM.SelectNodes("//directory[contains(@path," + XPathLiteral(SearchTerm) + ")]");
+					xnl = m_xmlDOM.SelectNodes("//directory[contains(@path," + XPathLiteral(SearchTerm.ToLower()) + ")]");
 					foreach(XmlNode xn in xnl)
 					{
 						XmlNode xmlNewNode = objSearchDOM.ImportNode(xn, false);

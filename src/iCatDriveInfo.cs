@@ -90,6 +90,7 @@ namespace PrineVan
 		{
 			ClearMembers();
 			GetDriveFromPath(strPath);
+			m_path = strPath;
 		}
 
 		/// <summary>
@@ -195,10 +196,10 @@ namespace PrineVan
 					ManagementObjectCollection managementCollection = managementObject.Get();
 					foreach(ManagementObject disk in managementCollection)
 					{
-						// An unlabelled or empty drive can report a null VolumeName or serial, and
-						// ToString on it throws, which surfaces as the wrapped exception.
-						m_driveVolumeName = disk["VolumeName"].ToString();
-						m_driveVolumeSerialNumber = disk["VolumeSerialNumber"].ToString();
+						// An unlabelled or empty drive can report a null VolumeName or serial, which
+						// is taken as "".
+						m_driveVolumeName = Convert.ToString(disk["VolumeName"]);
+						m_driveVolumeSerialNumber = Convert.ToString(disk["VolumeSerialNumber"]);
 						m_driveCaption = disk["Caption"].ToString();
 						m_driveDescription = disk["Description"].ToString();
 						m_driveName = disk["Name"].ToString();
@@ -214,6 +215,8 @@ namespace PrineVan
 							m_providerName = "";
 						}
 					}
+					managementCollection.Dispose();
+					managementObject.Dispose();
 				}
 				else
 				{

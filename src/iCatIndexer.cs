@@ -305,9 +305,9 @@ namespace PrineVan
         }
         /// <summary>
         /// Top-level scan of m_path. bRaiseEvent true means index: write a log entry and raise
-        /// FileIndexed per file; false means count only into m_files and m_directories. m_active is
-        /// set here and cleared in finally, so a Cancel during the run stops further FileIndexed
-        /// events and deeper recursion.
+        /// FileIndexed per file; false means count only. Both count into m_files and m_directories.
+        /// m_active is set here and cleared in finally, so a Cancel during the run stops further
+        /// FileIndexed events and deeper recursion.
         /// </summary>
         private int Process(bool bRaiseEvent, bool bProcessSubDirectories)
         {
@@ -321,16 +321,12 @@ namespace PrineVan
                 FileInfo[] objFileArray;
                 DirectoryInfo[] objDirArray;
 
-                // Counters are reset only when counting. An indexing run leaves m_files and
-                // m_directories as they were, so the Files_Indexed and Directories_Indexed entries
-                // hold whatever the last count left there.
-                if (!bRaiseEvent)
-                {
-                    //clear the counters
-                    m_files = 0;
-                    m_directories = 0;
-                }
-                else
+                // Counters are reset and kept on every run, so an indexing run returns and logs
+                // its own Files_Indexed and Directories_Indexed totals.
+                //clear the counters
+                m_files = 0;
+                m_directories = 0;
+                if (bRaiseEvent)
                 {
                     //Add the log details
                     CreateLogEntry();
@@ -360,12 +356,9 @@ namespace PrineVan
 
                     //get the array of files by extension
                     objFileArray = objDir.GetFiles("*" + iFileType.Extension);
+                    m_files += objFileArray.Length;
 
-                    if (!bRaiseEvent)
-                    {
-                        m_files += objFileArray.Length;
-                    }
-                    else
+                    if (bRaiseEvent)
                     {
                         iReturn += objFileArray.Length;
                         foreach (FileInfo f in objFileArray)
@@ -374,16 +367,17 @@ namespace PrineVan
                             {
 
                                 //Raise the event
-                                eventIndexedFile(this, new IndexedFileEventArgs(f, iFileType.Category));
+                                if (eventIndexedFile != null)
+                                    eventIndexedFile(this, new IndexedFileEventArgs(f, iFileType.Category));
 
                             }
                         }
                     }
                 }
                 // Non-short-circuit OR: counting always reports the folder, while indexing reports
-                // it only when it held at least one matching file. With no DirectoryProcessed
-                // subscriber this call throws.
-                if (!bRaiseEvent | iReturn > 0)
+                // it only when it held at least one matching file, to a DirectoryProcessed
+                // subscriber if there is one.
+                if ((!bRaiseEvent | iReturn > 0) && eventDirectoryProcessed != null)
                 {
                     eventDirectoryProcessed(this, new DirectoryProcessedEventArgs(objDir.FullName, m_files));
                 }
@@ -392,12 +386,9 @@ namespace PrineVan
                 //Get folders and process the files within them
                 objDirArray = objDir.GetDirectories();
 
-                if (!bRaiseEvent)
-                {
-                    // Only subfolder counts are added, so the root folder itself is not counted.
-                    // Excluded subfolders are still included in this number.
-                    m_directories += objDirArray.Length;
-                }
+                // Only subfolder counts are added, so the root folder itself is not counted.
+                // Excluded subfolders are still included in this number.
+                m_directories += objDirArray.Length;
 
                 foreach (DirectoryInfo objSubDir in objDirArray)
                 {
@@ -406,8 +397,9 @@ namespace PrineVan
                     foreach (string sDir in m_colExcludedDirectories)
                     {
                         // Exclusion is a case-insensitive substring test on the full path, so
-                        // "temp" also excludes "C:\Attempts".
-                        if (objSubDir.FullName.ToLower().IndexOf(sDir.ToLower()) >= 0)
+                        // "temp" also excludes "C:\Attempts". One that the indexed path itself holds
+                        // excludes nothing below it.
+                        if (objSubDir.FullName.ToLower().IndexOf(sDir.ToLower()) >= 0 && m_path.ToLower().IndexOf(sDir.ToLower()) < 0)
                         {
                             bExclude = true;
                         }
@@ -501,12 +493,9 @@ namespace PrineVan
                 {
                     objFileArray = objDir.GetFiles("*" + iFileType.Extension);
                     iCount += objFileArray.Length;
+                    m_files += objFileArray.Length;
 
-                    if (!bRaiseEvent)
-                    {
-                        m_files += objFileArray.Length;
-                    }
-                    else
+                    if (bRaiseEvent)
                     {
                         countevent += objFileArray.Length;
                         foreach (FileInfo objFile in objFileArray)
@@ -517,26 +506,23 @@ namespace PrineVan
                                 // folder are not included in it.
                                 m_currentfile++;
                                 //Raise the event
-                                eventIndexedFile(this, new IndexedFileEventArgs(objFile, iFileType.Category));
+                                if (eventIndexedFile != null)
+                                    eventIndexedFile(this, new IndexedFileEventArgs(objFile, iFileType.Category));
                             }
                         }
                     }
                 }
 
-                if (!bRaiseEvent | countevent > 0)
+                if ((!bRaiseEvent | countevent > 0) && eventDirectoryProcessed != null)
                 {
                     // The reported count is the running m_files total, not this folder's count.
-                    // When indexing, m_files is not updated, so this value is stale.
                     eventDirectoryProcessed(this, new DirectoryProcessedEventArgs(objDir.FullName, m_files));
                 }
 
                 //Get the array of directories
                 objDirArray = objDir.GetDirectories();
 
-                if (!bRaiseEvent)
-                {
-                    m_directories += objDirArray.Length;
-                }
+                m_directories += objDirArray.Length;
 
                 //locate files in each dir
                 foreach (DirectoryInfo objSubDir in objDirArray)
@@ -545,7 +531,7 @@ namespace PrineVan
                     bool bExclude = false;
                     foreach (string sDir in m_colExcludedDirectories)
                     {
-                        if (objSubDir.FullName.ToLower().IndexOf(sDir.ToLower()) >= 0)
+                        if (objSubDir.FullName.ToLower().IndexOf(sDir.ToLower()) >= 0 && m_path.ToLower().IndexOf(sDir.ToLower()) < 0)
                         {
                             bExclude = true;
                         }
@@ -642,6 +628,7 @@ namespace PrineVan
                     m_xmlDOM.Save(m_filename);
                     m_xmlDOM = null;    //be sure this gets run... if it errors catch it below
                     m_filename = null;
+                    m_xmlEntry = null;
                 }
             }
             catch (Exception ex)
@@ -691,8 +678,8 @@ namespace PrineVan
         {
             try
             {
-                // Before the first CreateLogEntry, entries are dropped silently, including Cancel
-                // from a constructor-created indexer that has not run yet.
+                // Before the first CreateLogEntry and after CloseIndexLog, entries are dropped
+                // silently, including Cancel from a constructor-created indexer that has not run yet.
                 if (m_xmlEntry != null)
                 {
                     //adds an element to the current log entry

@@ -42,7 +42,7 @@ namespace PrineVan
 			private const string CATALOG_FILE = "iCatalog.xml";
 			private const string LOG_FILE = "iCatalogLog.xml";
 			private const string SETTINGS_FILE = "iCatalogSettings.xml";
-			private const string CHECK_UPDATE_URL = "http://www.updates.example/iCatalogVersionStatus.xml";
+			private const string CHECK_UPDATE_URL = "https://www.updates.example/iCatalogVersionStatus.xml";
 			private const string APPLICATION_VERSION = "1.0.0";
 			private const string APPLICATION_URL = "http://icatalog.example";
 			private const string SUPPORT_URL = "http://icatalogsupport.example";
@@ -544,7 +544,9 @@ namespace PrineVan
 			catch (Exception exToCatch) 
 			{
 				m_catalogActive = false;
+				m_cancel = false;
 				ExceptionHandler (exToCatch);
+				m_catalog.CloseDataStore();
 			} 
 		}
 		/// <summary>
@@ -579,7 +581,7 @@ namespace PrineVan
 				{
 					try 
 					{
-						wrkXML.Load(myFile.Name);
+						wrkXML.Load(myFile.FullName);
 					}
 					catch 
 					{
@@ -612,7 +614,7 @@ namespace PrineVan
 							{
 								wrkName = "";
 							}
-							iCatReport wrkReport = new iCatReport (myFile.Name,wrkName);
+							iCatReport wrkReport = new iCatReport (myFile.FullName,wrkName);
 							//Look for the report type:  List or Compare
 							wrkElement = (XmlElement) wrkXML.DocumentElement.SelectSingleNode("xsl:variable[@name='report_type']",wrkNS);
 							if (wrkElement != null)
@@ -798,8 +800,7 @@ namespace PrineVan
 					this.SaveFileDialog.Filter = "XML Report File|*.xml";
 				}
 				this.SaveFileDialog.Title = "Select the File Name for the Report to be Created";
-				this.SaveFileDialog.ShowDialog();
-				if (this.SaveFileDialog.FileName != "") 
+				if (this.SaveFileDialog.ShowDialog() == DialogResult.OK && this.SaveFileDialog.FileName != "") 
 				{
 					XmlTextWriter wrkWriter = new XmlTextWriter (this.SaveFileDialog.FileName,Encoding.UTF8);
 					XmlElement wrkElement = myCatalog.DocumentElement;
@@ -810,8 +811,14 @@ namespace PrineVan
 					}
 					this.WriteStatus ("Creating Report.  This may take a few minutes.");
 					Application.DoEvents();
-					wrkTransformation.Transform (wrkNav,null,wrkWriter,null);
-					wrkWriter.Close();
+					try
+					{
+						wrkTransformation.Transform (wrkNav,null,wrkWriter,null);
+					}
+					finally
+					{
+						wrkWriter.Close();
+					}
 					Process.Start (this.SaveFileDialog.FileName);
 				}
 
@@ -1025,7 +1032,7 @@ namespace PrineVan
 			m_settings = new XmlDocument();
 			try 
 			{
-				m_settings.Load (iCatUserInterface.SETTINGS_FILE);	
+				m_settings.Load (Application.StartupPath+"\\"+SETTINGS_FILE);	
 			}
 			catch (FileNotFoundException) 
 			{
@@ -1083,7 +1090,7 @@ namespace PrineVan
 			m_settings = new XmlDocument();
 			try 
 			{
-				m_settings.Load (iCatUserInterface.SETTINGS_FILE);	
+				m_settings.Load (Application.StartupPath+"\\"+SETTINGS_FILE);	
 				//Load in
 				XmlNode wrkNode = m_settings.DocumentElement.SelectSingleNode("check_digital_images");
 					this.DigitalImageCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());

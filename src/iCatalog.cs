@@ -116,9 +116,10 @@ namespace PrineVan
 			}
 			catch(Exception err)
 			{
-				// The user is told the reason before the application is asked to exit.
+				// The user is told the reason before the application exits; no message loop runs
+				// yet, so the process itself is ended.
 				System.Windows.Forms.MessageBox.Show("Unable to initialize Application.  Visit http://icatalog.example for support. " + Environment.NewLine + "Error: " + err.Message, "Error Initializing iCatalog");
-				System.Windows.Forms.Application.Exit();
+				System.Environment.Exit(1);
 			}
 
 			// Each startup step has its own try, so one failure only sets the status text and the
@@ -1206,12 +1207,18 @@ namespace PrineVan
 				if (!this.iCatUI.CatalogActive)
 				{
 					// The Stop button is shown only while CatalogFiles is running. It is hidden
-					// again when that call returns without an exception.
+					// again when that call returns, with or without an exception.
 					this.btnStopCatalog.Visible = true;
 					this.btnStopCatalog.Enabled = true;
-					this.iCatUI.CatalogFiles();
-					this.btnStopCatalog.Visible = false;
-					this.btnStopCatalog.Enabled = false;
+					try
+					{
+						this.iCatUI.CatalogFiles();
+					}
+					finally
+					{
+						this.btnStopCatalog.Visible = false;
+						this.btnStopCatalog.Enabled = false;
+					}
 				}
 			}
 			catch(Exception err)
@@ -1379,8 +1386,8 @@ namespace PrineVan
 		{
 			try
 			{
-				// Opens the user guide address with the shell's default handler.
-				Process.Start(this.iCatUI.UserGuideURL);
+				// Opens the user guide beside the program with the shell's default handler.
+				Process.Start(Application.StartupPath + "\\" + this.iCatUI.UserGuideURL);
 			}
 			catch(Exception err)
 			{

@@ -24,7 +24,7 @@ namespace System.Management
 		}
 	}
 
-	public class ManagementObjectCollection : IEnumerable
+	public class ManagementObjectCollection : IEnumerable, IDisposable
 	{
 		private ArrayList m_objects = new ArrayList();
 
@@ -37,15 +37,25 @@ namespace System.Management
 		{
 			return m_objects.GetEnumerator();
 		}
+
+		public void Dispose()
+		{
+			m_objects.Clear();
+		}
 	}
 
-	public class ManagementObjectSearcher
+	public class ManagementObjectSearcher : IDisposable
 	{
 		private string m_query;
 
 		public ManagementObjectSearcher(string Query)
 		{
 			m_query = Query;
+		}
+
+		/// <summary>Holds nothing between queries, so there is nothing to release.</summary>
+		public void Dispose()
+		{
 		}
 
 		/// <summary>

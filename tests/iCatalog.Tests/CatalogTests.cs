@@ -50,6 +50,21 @@ namespace PrineVan.Tests
 		}
 
 		[Fact]
+		public void InitializeEmptiesTheCatalogAndAnOpenStoreTakesWhatIsIndexedAfter()
+		{
+			string folder = Session.Folder("a.jpg", "b.jpg");
+			iCatCatalog catalog = new iCatCatalog(m_file);
+			catalog.OpenDataStore(Store);
+			catalog.UpdateCatalog(new FileInfo(Path.Combine(folder, "a.jpg")));
+			catalog.Initialize();
+			catalog.UpdateCatalog(new FileInfo(Path.Combine(folder, "b.jpg")));
+			catalog.CloseDataStore();
+			XmlDocument saved = new XmlDocument();
+			saved.Load(m_file);
+			Assert.Equal(new[] {"b.jpg"}, Session.Names(saved, "//file_info"));
+		}
+
+		[Fact]
 		public void PruneMarksWhatARunDidNotReachAndDeepPruneRemovesIt()
 		{
 			string folder = Session.Folder("kept.jpg", "gone.jpg");
@@ -82,6 +97,7 @@ namespace PrineVan.Tests
 			catalog.UpdateCatalog(new FileInfo(Path.Combine(folder, "sunny.mp3")), time, iCatFileType.FileCategories.Music);
 			Assert.Equal(new[] {"sunset.jpg"}, Session.Names(catalog.Search("sun", true, false), "//file_info"));
 			Assert.Equal(new[] {"sunny.mp3"}, Session.Names(catalog.Search("sun", false, true), "//file_info"));
+			Assert.Equal(new[] {"sunny.mp3", "sunset.jpg"}, Session.Names(catalog.Search("SUN", true, true), "//file_info"));
 			XmlDocument found = catalog.Search(Path.GetFileName(folder), false, false);
 			Assert.Equal(folder.ToLower(), found.SelectSingleNode("//directory/@path").Value);
 			Assert.Equal(new[] {"photos"}, found.SelectNodes("//@data_store").Cast<XmlNode>().Select(a => a.Value).Distinct());

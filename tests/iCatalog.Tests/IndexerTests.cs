@@ -39,9 +39,19 @@ namespace PrineVan.Tests
 		public void IndexRaisesEachFileWithItsCategoryAndEachFolderWithHits()
 		{
 			string folder = Session.Folder("a.jpg", "b.mp3", "empty/c.txt", "sub/d.jpg");
-			Indexer(folder).Index(true);
+			Assert.Equal(3, Indexer(folder).Index(true));
 			Assert.Equal(new[] {"a.jpg:Image", "b.mp3:Music", "d.jpg:Image"}, m_files.OrderBy(f => f));
 			Assert.Equal(new[] {folder, Path.Combine(folder, "sub")}, m_folders.OrderBy(f => f));
+		}
+
+		[Fact]
+		public void WithNoSubscribersCountingAndIndexingStillRun()
+		{
+			iCatIndexer indexer = new iCatIndexer(m_log);
+			indexer.Path = Session.Folder("a.jpg", "sub/b.jpg");
+			indexer.AddFileType(".jpg", iCatFileType.FileCategories.Image);
+			Assert.Equal(2, indexer.CountFiles(true));
+			Assert.Equal(2, indexer.Index(true));
 		}
 
 		[Fact]
@@ -56,12 +66,17 @@ namespace PrineVan.Tests
 		[Fact]
 		public void AnEmptyExclusionExcludesNothingAndMatchingIgnoresCase()
 		{
-			string folder = Session.Folder("a.jpg", "keep/b.jpg", "Skip/c.jpg");
+			string folder = Session.Folder("a.jpg", "keep/b.jpg", "Skip/c.jpg", "Skip/deeper/d.jpg");
 			iCatIndexer indexer = Indexer(folder);
 			indexer.AddExcludedDirectory("");
 			indexer.AddExcludedDirectory(Path.Combine(folder, "SKIP"));
 			indexer.Index(true);
 			Assert.Equal(new[] {"a.jpg:Image", "b.jpg:Image"}, m_files.OrderBy(f => f));
+			// Cataloged itself, the excluded folder keeps its subfolders.
+			indexer.Path = Path.Combine(folder, "Skip");
+			m_files.Clear();
+			indexer.Index(true);
+			Assert.Equal(new[] {"c.jpg:Image", "d.jpg:Image"}, m_files.OrderBy(f => f));
 		}
 
 		[Fact]

@@ -100,12 +100,18 @@ namespace PrineVan.Tests
 		{
 			string folder = Session.Folder("a.jpg", "b.jpg");
 			string report = Path.Combine(folder, "report.html");
+			string html;
 			using (Session s = new Session())
 			{
 				s.Catalog(folder);
 				s.RunReport("File List", report, 0);
+				html = File.ReadAllText(report);
+				// A second run whose save dialog is cancelled writes nothing.
+				File.Delete(report);
+				s.Answer = DialogResult.Cancel;
+				s.RunReport("File List", report, 0);
+				Assert.False(File.Exists(report));
 			}
-			string html = File.ReadAllText(report);
 			foreach (string name in new[] {"a.jpg", "b.jpg"})
 				Assert.Contains("<td>" + name + "</td><td>" + folder.ToLower() + "</td><td>Image</td><td>Indexed</td>", html);
 		}

@@ -12,10 +12,9 @@ using Xunit;
 namespace PrineVan.Tests
 {
 	/// <summary>
-	/// The program keeps its files in its own folder (Application.StartupPath) and reads some by
-	/// bare name from the working folder: one folder when it is started as the README says. Under
-	/// dotnet test the start folder is the test host's, so the tests work from there, with the
-	/// report stylesheets beside it, and remove what they put there when they end.
+	/// The program keeps its files in its own folder (Application.StartupPath). Under dotnet test
+	/// that is the test host's, so the tests put the report stylesheets there and remove what they
+	/// put there when they end. They work from another folder, as a program started from elsewhere.
 	/// </summary>
 	public class ProgramFolder : IDisposable
 	{
@@ -30,7 +29,7 @@ namespace PrineVan.Tests
 				m_copied.Add(Path.Combine(Application.StartupPath, Path.GetFileName(xsl)));
 				File.Copy(xsl, m_copied.Last(), true);
 			}
-			Environment.CurrentDirectory = Application.StartupPath;
+			Environment.CurrentDirectory = Session.Folder();
 		}
 
 		public static void ClearData()
@@ -54,13 +53,14 @@ namespace PrineVan.Tests
 
 	/// <summary>
 	/// The program's main window, started as iCatalog.Main starts it, and driven through its own
-	/// handlers. A modal box or dialog would wait for a user: the session closes it (a dialog so
-	/// closed answers Cancel) and keeps its text in Boxes.
+	/// handlers. A modal box or dialog would wait for a user: the session keeps its text in Boxes,
+	/// closes a box, and answers a dialog with Answer (closing it answers Cancel).
 	/// </summary>
 	public sealed class Session : IDisposable
 	{
 		private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 		public readonly List<string> Boxes = new List<string>();
+		public DialogResult Answer = DialogResult.OK;
 		public readonly iCatalog Form;
 		public readonly iCatUserInterface UI;
 		private readonly Timer m_watch = new Timer();
@@ -103,7 +103,7 @@ namespace PrineVan.Tests
 			Get<ListBox>("lstSource").SetSelected(Source, true);
 			if (Compare >= 0)
 				Get<ListBox>("lstDestination").SetSelected(Compare, true);
-			// The save dialog keeps the name given before it is closed.
+			// The save dialog keeps the name given before it is answered.
 			Get<SaveFileDialog>("iCatFileDialog").FileName = File;
 			Click("btnRunReport_Click");
 		}
@@ -119,7 +119,10 @@ namespace PrineVan.Tests
 			{
 				FieldInfo text = modal.GetType().GetField("msgbox_text", Private);
 				Boxes.Add(text != null ? (string) text.GetValue(modal) : modal.Text);
-				modal.Close();
+				if (text == null && Answer == DialogResult.OK)
+					((Button) modal.AcceptButton).PerformClick();
+				else
+					modal.Close();
 			}
 		}
 
