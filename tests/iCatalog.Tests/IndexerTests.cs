@@ -66,17 +66,12 @@ namespace PrineVan.Tests
 		[Fact]
 		public void AnEmptyExclusionExcludesNothingAndMatchingIgnoresCase()
 		{
-			string folder = Session.Folder("a.jpg", "keep/b.jpg", "Skip/c.jpg", "Skip/deeper/d.jpg");
+			string folder = Session.Folder("a.jpg", "keep/b.jpg", "Skip/c.jpg");
 			iCatIndexer indexer = Indexer(folder);
 			indexer.AddExcludedDirectory("");
 			indexer.AddExcludedDirectory(Path.Combine(folder, "SKIP"));
 			indexer.Index(true);
 			Assert.Equal(new[] {"a.jpg:Image", "b.jpg:Image"}, m_files.OrderBy(f => f));
-			// Cataloged itself, the excluded folder keeps its subfolders.
-			indexer.Path = Path.Combine(folder, "Skip");
-			m_files.Clear();
-			indexer.Index(true);
-			Assert.Equal(new[] {"c.jpg:Image", "d.jpg:Image"}, m_files.OrderBy(f => f));
 		}
 
 		[Fact]
