@@ -325,9 +325,9 @@ namespace PrineVan
                diInfo.Path = folderBrowserDialog1.SelectedPath;
                diInfo.Path = folderBrowserDialog1.SelectedPath;
             }
-            catch(Exception x)
+            catch(Exception)
             {
-               string m_message = x.Message;
+               //Do Nothing
             }
          }
       }
@@ -375,10 +375,7 @@ namespace PrineVan
 
       private void objIndexer_DirectoryProcessed(object sender, DirectoryProcessedEventArgs e)
       {
-         int file = e.File;
-         string directory = e.Directory;
-
-         statusBar1.Text = file + ": " + directory;
+         statusBar1.Text = e.File + ": " + e.Directory;
          // Same message pump as in FileIndexed, so a cancel is also seen between directories.
          Application.DoEvents();
          

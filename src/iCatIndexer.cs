@@ -414,10 +414,9 @@ namespace PrineVan
                             //recurse
                             ProcessSubDirectory(objSubDir, bRaiseEvent);
                         }
-                        catch (UnauthorizedAccessException ex)
+                        catch (UnauthorizedAccessException)
                         {
                             //Do Nothing
-                            String strError = ex.Message;
                         }
                         catch (Exception ex)
                         {
@@ -546,10 +545,9 @@ namespace PrineVan
                             //Recursive call
                             ProcessSubDirectory(objSubDir, bRaiseEvent);
                         }
-                        catch (UnauthorizedAccessException ex)
+                        catch (UnauthorizedAccessException)
                         {
                             //Do Nothing
-                            String strError = ex.Message;
                         }
                         catch (Exception ex)
                         {
@@ -561,10 +559,9 @@ namespace PrineVan
                 }
 
             }
-            catch (UnauthorizedAccessException ex)
+            catch (UnauthorizedAccessException)
             {
                 //Do Nothing
-                String strError = ex.Message;
             }
             catch (Exception ex)
             {
@@ -586,10 +583,9 @@ namespace PrineVan
             {
                 Process(false, ProcessSubDirectories);
             }
-            catch (UnauthorizedAccessException ex)
+            catch (UnauthorizedAccessException)
             {
                 //Do nothing
-                String strError = ex.Message;
             }
             catch (Exception ex)
             {

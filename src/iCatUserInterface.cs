@@ -284,15 +284,12 @@ namespace PrineVan
 
 		protected void Indexer_DirectoryProcessed (Object sender , DirectoryProcessedEventArgs e)
 		{
-			string sFile = e.File.ToString();
-			string sDirectory = e.Directory;
-			
 			try 
 			{
 				Application.DoEvents();	
 				if (m_catalogActive)
 				{
-					m_catalog.UpdateDirectoryList (sDirectory,m_indexTime,m_indexer.FileTypes);
+					m_catalog.UpdateDirectoryList (e.Directory,m_indexTime,m_indexer.FileTypes);
 					m_directories++;
 				}
 				else

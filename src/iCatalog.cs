@@ -130,10 +130,9 @@ namespace PrineVan
 				// checkboxes and lists.
 				iCatUI.LoadSettings();
 			}
-			catch(Exception err)
+			catch(Exception)
 			{
 				this.iCatStatus.Text = "Trouble Loading Settings for iCatalog";
-				string err_message = err.Message;
 			}
 
 			try
@@ -142,10 +141,9 @@ namespace PrineVan
 				// lists them.
 				iCatUI.InitializeReports();
 			}
-			catch(Exception err)
+			catch(Exception)
 			{
 				this.iCatStatus.Text = "Trouble Initializing Report Styles for iCatalog";
-				string err_message = err.Message;
 			}
 
 			try
@@ -154,10 +152,9 @@ namespace PrineVan
 				// user turns checking back on.
 				iCatUI.CheckForUpdates(false);
 			}
-			catch(Exception err)
+			catch(Exception)
 			{
 				this.iCatStatus.Text = "Trouble Checking for iCatalog Updates";
-				string err_message = err.Message;
 			}
 
 			try
