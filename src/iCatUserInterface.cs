@@ -323,7 +323,7 @@ namespace PrineVan
 				// Update the Progress Bar
 				m_progress.Increment (1);
 				// Write the Status Window
-				WriteStatus ("Cataloging " + m_files + " Files (Processed:" + ((FileSystemInfo) e.FileInformation).Name + ")");
+				WriteStatus ("Cataloging " + m_files + " Files (Processed:" + e.FileInformation.Name + ")");
 				Application.DoEvents();
 
 				// Test if the Cancel Button was Pressed 
@@ -423,8 +423,8 @@ namespace PrineVan
 				if (m_chkExSys.Checked && Environment.GetFolderPath (Environment.SpecialFolder.System) != "") 
 				{
 					m_indexer.AddExcludedDirectory (Environment.GetFolderPath (Environment.SpecialFolder.System));
-					int iPos = Environment.GetFolderPath (Environment.SpecialFolder.System).ToString().IndexOf ("\\",4);
-					m_indexer.AddExcludedDirectory (Environment.GetFolderPath (Environment.SpecialFolder.System).ToString().Substring(0,iPos));
+					int iPos = Environment.GetFolderPath (Environment.SpecialFolder.System).IndexOf ("\\",4);
+					m_indexer.AddExcludedDirectory (Environment.GetFolderPath (Environment.SpecialFolder.System).Substring(0,iPos));
 				}
 				if (m_chkExApp.Checked)
 				{
@@ -1090,31 +1090,31 @@ namespace PrineVan
 				m_settings.Load (Application.StartupPath+"\\"+SETTINGS_FILE);	
 				//Load in
 				XmlNode wrkNode = m_settings.DocumentElement.SelectSingleNode("check_digital_images");
-					this.DigitalImageCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+					this.DigitalImageCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_raw_digital_images");
-				this.RawImageCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.RawImageCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_web_images");
-				this.WebImageCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.WebImageCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_mp3_music");
-				this.MP3Check.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.MP3Check.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_itunes_music");
-				this.iTunesCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.iTunesCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_windows_music");
-				this.WMACheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.WMACheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_digital_audio_music");
-				this.DigitalAudioCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.DigitalAudioCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("selected_directory");
-				this.IndexPath = wrkNode.InnerText.ToString();
+				this.IndexPath = wrkNode.InnerText;
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_subdirectories");
-				this.SubdirectoriesCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.SubdirectoriesCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_exclude_temp_internet");
-				this.TemporaryInternetCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.TemporaryInternetCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_exclude_system");
-				this.SystemDirectoriesCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.SystemDirectoriesCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("check_exclude_app_directories");
-				this.AppDirectoriesCheck.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.AppDirectoriesCheck.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				wrkNode = m_settings.DocumentElement.SelectSingleNode("menu_check_for_updates");
-				this.UpdateMenu.Checked = Convert.ToBoolean(wrkNode.InnerText.ToString());
+				this.UpdateMenu.Checked = Convert.ToBoolean(wrkNode.InnerText);
 				m_dateVersionCheck = wrkNode.Attributes["check_date"].Value;
 				//Kill It	
 				m_settings = null;
