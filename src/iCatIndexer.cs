@@ -313,7 +313,7 @@ namespace PrineVan
         {
 
             m_active = true;
-            int iReturn =0;
+            int iIndexedFiles = 0;
             try
             {
 
@@ -360,7 +360,7 @@ namespace PrineVan
 
                     if (bRaiseEvent)
                     {
-                        iReturn += objFileArray.Length;
+                        iIndexedFiles += objFileArray.Length;
                         foreach (FileInfo f in objFileArray)
                         {
                             if (m_active)
@@ -377,7 +377,7 @@ namespace PrineVan
                 // Non-short-circuit OR: counting always reports the folder, while indexing reports
                 // it only when it held at least one matching file, to a DirectoryProcessed
                 // subscriber if there is one.
-                if ((!bRaiseEvent | iReturn > 0) && eventDirectoryProcessed != null)
+                if ((!bRaiseEvent | iIndexedFiles > 0) && eventDirectoryProcessed != null)
                 {
                     eventDirectoryProcessed(this, new DirectoryProcessedEventArgs(objDir.FullName, m_files));
                 }
@@ -481,7 +481,7 @@ namespace PrineVan
             //and called recursively
 
             int iCount = 0;
-            int countevent = 0;
+            int iIndexedFiles = 0;
             try
             {
                 DirectoryInfo[] objDirArray;
@@ -496,7 +496,7 @@ namespace PrineVan
 
                     if (bRaiseEvent)
                     {
-                        countevent += objFileArray.Length;
+                        iIndexedFiles += objFileArray.Length;
                         foreach (FileInfo objFile in objFileArray)
                         {
                             if (m_active)
@@ -512,7 +512,7 @@ namespace PrineVan
                     }
                 }
 
-                if ((!bRaiseEvent | countevent > 0) && eventDirectoryProcessed != null)
+                if ((!bRaiseEvent | iIndexedFiles > 0) && eventDirectoryProcessed != null)
                 {
                     // The reported count is the running m_files total, not this folder's count.
                     eventDirectoryProcessed(this, new DirectoryProcessedEventArgs(objDir.FullName, m_files));
