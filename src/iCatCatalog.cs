@@ -435,14 +435,14 @@ namespace PrineVan
 				if(m_xmlDataStore != null)
 					m_xmlDataStore = null;
 
-				string vsVolumeName;
+				string sVolumeName;
 				string sDeviceId;
 				string sSerialNumber;
 
 				// Is this a unc path?
 				if(sPath.StartsWith(@"\"))
 				{
-					vsVolumeName = sPath.ToLower();
+					sVolumeName = sPath.ToLower();
 					sSerialNumber = sPath.ToLower();
 					sDeviceId = sPath.ToLower();
 				}
@@ -450,22 +450,22 @@ namespace PrineVan
 				{
 					iCatDriveInfo objInfo = new iCatDriveInfo(sPath);
 
-					vsVolumeName	= objInfo.VolumeName.ToLower();
+					sVolumeName	= objInfo.VolumeName.ToLower();
 					sDeviceId		= objInfo.DeviceID.ToLower();
 					sSerialNumber	= objInfo.VolumeSerialNumber.ToLower();
 					// An unlabelled drive uses its device id, such as "c:", as the store name.
 					if(objInfo.VolumeName == "")
 					{
-						vsVolumeName = sDeviceId;
+						sVolumeName = sDeviceId;
 					}
 				}
 
 				// Get the data store node from myDoc
-				m_xmlDataStore = m_xmlDOM.DocumentElement.SelectSingleNode("DataStore[@volume_name=\"" + vsVolumeName + "\" and @volume_serialnumber=\"" + sSerialNumber + "\"]");
+				m_xmlDataStore = m_xmlDOM.DocumentElement.SelectSingleNode("DataStore[@volume_name=\"" + sVolumeName + "\" and @volume_serialnumber=\"" + sSerialNumber + "\"]");
 				if(m_xmlDataStore == null)
 				{
 					XmlElement xmlNewDataStore = m_xmlDOM.CreateElement("DataStore");
-					xmlNewDataStore.SetAttribute("volume_name", vsVolumeName);
+					xmlNewDataStore.SetAttribute("volume_name", sVolumeName);
 					xmlNewDataStore.SetAttribute("volume_serialnumber", sSerialNumber);
 					xmlNewDataStore.SetAttribute("device_id", sDeviceId);
 					m_xmlDataStore = m_xmlDOM.DocumentElement.AppendChild(xmlNewDataStore);
