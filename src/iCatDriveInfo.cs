@@ -192,8 +192,8 @@ namespace PrineVan
 					// Backslashes and apostrophes are escaped because the id is placed inside a
 					// quoted WQL string.
 					string sQueryDeviceId = m_deviceId.Replace("\\", "\\\\").Replace("'", "\\'");
-					ManagementObjectSearcher managementObject = new ManagementObjectSearcher("SELECT * From Win32_LogicalDisk Where DeviceID = '" + sQueryDeviceId + "'");
-					ManagementObjectCollection managementCollection = managementObject.Get();
+					ManagementObjectSearcher managementSearcher = new ManagementObjectSearcher("SELECT * From Win32_LogicalDisk Where DeviceID = '" + sQueryDeviceId + "'");
+					ManagementObjectCollection managementCollection = managementSearcher.Get();
 					foreach(ManagementObject disk in managementCollection)
 					{
 						// An unlabelled or empty drive can report a null VolumeName or serial, which
@@ -216,7 +216,7 @@ namespace PrineVan
 						}
 					}
 					managementCollection.Dispose();
-					managementObject.Dispose();
+					managementSearcher.Dispose();
 				}
 				else
 				{
@@ -240,8 +240,8 @@ namespace PrineVan
 		/// on the machine</returns>
 		private ManagementObjectCollection getDrives()
 		{
-			ManagementObjectSearcher managementObject = new ManagementObjectSearcher("SELECT * From Win32_LogicalDisk ");
-			ManagementObjectCollection managementCollection = managementObject.Get();
+			ManagementObjectSearcher managementSearcher = new ManagementObjectSearcher("SELECT * From Win32_LogicalDisk ");
+			ManagementObjectCollection managementCollection = managementSearcher.Get();
 			return managementCollection;
 		}
 
