@@ -10,9 +10,9 @@ using Xunit;
 
 namespace PrineVan.Tests
 {
-	/// <summary>One test a job, each driven through the program's main window.</summary>
+	/// <summary>What the program does, each driven through its main window.</summary>
 	[Collection("Program")]
-	public class JobTests
+	public class MainWindowTests
 	{
 		[Fact]
 		public void StartShowsTheWindowWithItsTabsAndHelpAboutShowsTheVersion()
